@@ -15,13 +15,16 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Tests
     /// </summary>
     public sealed class CompanyDatabase : IDisposable
     {
-        public CompanyDatabase(string extraSql = null)
+        /// <summary>
+        /// Runs the setup, then loads example/sample.sql and the extra SQL where asked.
+        /// </summary>
+        public CompanyDatabase(bool loadSample = true, string extraSql = "")
         {
             Folder = Directory.CreateTempSubdirectory("norbelix").FullName;
             RunSetup();
             Connection = new SboConnection("CompanyDB=" + Path.Combine(Folder, "Test_20170215"));
             Connection.Open();
-            if (extraSql != null)
+            if (loadSample)
                 Execute(File.ReadAllText("sample.sql") + extraSql);
         }
 
