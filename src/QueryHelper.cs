@@ -18,8 +18,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
 {
     /// <summary>
     /// Builds a Colissimo label request for one invoice. Each call reloads the CN23 country list
-    /// into a shared field without clearing it, so repeated calls on one instance append
-    /// duplicates.
+    /// from the table as it is at that call.
     /// </summary>
     public class QueryHelper
     {
@@ -176,6 +175,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
                 new KeyValuePair<string, object>("@docNum", docnum)
             };
 
+            listOfCN23Countries.Clear();
             using (var rs23 = SboRecordsetHelper.RunQuery(log, query23, dbConn))
             {
                 while (!rs23.EoF)
@@ -202,9 +202,9 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
                     if (letter.service.transportationAmount == 0)
                     {
                         freeOfCharge = true;
-                        // Column 13 holds the summed line total as a decimal, so this takes a
-                        // whole-unit value, not a value in cents like column 0.
-                        letter.service.transportationAmount = Convert.ToInt32(rs[13]);
+                        // Column 13 holds the summed line total as a decimal, so it is turned
+                        // into cents like column 0.
+                        letter.service.transportationAmount = Convert.ToInt32(Convert.ToDecimal(rs[13]) * 100);
                     }
 
                     letter.service.totalAmount = rs.GetTypedValue<int>(0);
@@ -212,7 +212,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
 
                     if (letter.service.totalAmount == 0)
                     {
-                        letter.service.totalAmount = Convert.ToInt32(rs[13]);
+                        letter.service.totalAmount = Convert.ToInt32(Convert.ToDecimal(rs[13]) * 100);
                     }
                     letter.service.orderNumber = rs.GetTypedValue<int>(1).ToString();
                     letter.service.commercialName = "SAMPLE WELLNESS";
