@@ -146,6 +146,7 @@ namespace Fensanix.Foundation.Data.Sbo.BusinessObjects
 
     public enum SboPaymentDocType
     {
+        it_PaymentDocCustomer,
         it_PaymentDocAccount
     }
 

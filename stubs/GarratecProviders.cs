@@ -203,7 +203,8 @@ namespace Fensanix.Sbo.Garratec.Data.Providers
 
         /// <summary>
         /// Writes the payment (ORCT) with its invoice lines (RCT2) and cheque lines (RCT1) in one
-        /// transaction and returns its new key.
+        /// transaction and returns its new key. As in the ERP, only a customer payment settles
+        /// invoices: an account payment keeps no invoice lines.
         /// </summary>
         public int AddBO(TordeniaIncomingPayment payment)
         {
@@ -215,7 +216,7 @@ namespace Fensanix.Sbo.Garratec.Data.Providers
                     ("@card", payment.CardCode), ("@date", payment.DocDate), ("@currency", payment.DocCurrency), ("@type", payment.DocType.ToString()),
                     ("@remarks", payment.Remarks), ("@account", payment.TransferAccount), ("@transferDate", payment.TransferDate),
                     ("@reference", payment.TransferReference), ("@sum", payment.TransferSum)));
-                foreach (var line in payment.InvoiceLines)
+                foreach (var line in payment.DocType == SboPaymentDocType.it_PaymentDocCustomer ? payment.InvoiceLines : new List<SboPaymentInvoice>())
                 {
                     _conn.Execute("INSERT INTO RCT2 (DocNum, DocEntry, InvType) VALUES (@key, @docEntry, @type)",
                         ("@key", key), ("@docEntry", line.DocEntry), ("@type", (int)line.InvoiceType));

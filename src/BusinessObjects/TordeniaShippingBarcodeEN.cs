@@ -54,7 +54,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
                                 IsUserField = true),
             SboUserDefinedObjectField(true)
         ]
-        public TordeniaShippingTypeLabelType StartRange { get; set; }
+        public int StartRange { get; set; }
         /// <summary>
         /// Maps to the U_EndRange user field, an 8-digit numeric column.
         /// </summary>
@@ -67,7 +67,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
                                 IsUserField = true),
             SboUserDefinedObjectField(true)
         ]
-        public TordeniaShippingTypeLabelType EndRange { get; set; }
+        public int EndRange { get; set; }
         /// <summary>
         /// Maps to the U_CurrentValue user field. The SIZE and SUB_TYPE come from CurrentValue.
         /// </summary>
@@ -80,7 +80,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
                                 IsUserField = true),
             SboUserDefinedObjectField(true)
         ]
-        public TordeniaShippingTypeLabelType CurrentValue { get; set; }
+        public int CurrentValue { get; set; }
     }
     #endregion
 }

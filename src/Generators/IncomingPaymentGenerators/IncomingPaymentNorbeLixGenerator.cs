@@ -71,7 +71,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                                 incP.DocCurrency = invoice.DocCurrency;
                                 incP.Remarks = U_Cheque;
 
-                                incP.DocType = SboPaymentDocType.it_PaymentDocAccount;
+                                incP.DocType = SboPaymentDocType.it_PaymentDocCustomer;
 
                                 SboPaymentInvoice invP = incomingPaymentProvider.GetNewAddedInvoiceLine(incP);
                                 invP.DocEntry = invoice.DocEntry;
@@ -101,7 +101,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                                 incP.DocDate = DateTime.Now;
                                 incP.DocCurrency = invoice.DocCurrency;
                                 incP.Remarks = U_Visacard;
-                                incP.DocType = SboPaymentDocType.it_PaymentDocAccount;
+                                incP.DocType = SboPaymentDocType.it_PaymentDocCustomer;
 
                                 // Card payments are booked as a transfer of the full total to
                                 // account 405000, with the card reference as the transfer
@@ -125,7 +125,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                                 incP.CardCode = invoice.CardCode;
                                 incP.DocDate = DateTime.Now;
                                 incP.DocCurrency = invoice.DocCurrency;
-                                incP.DocType = SboPaymentDocType.it_PaymentDocAccount;
+                                incP.DocType = SboPaymentDocType.it_PaymentDocCustomer;
 
                                 // Payment term 15 books the full total to account 404200.
                                 incP.TransferAccount = "404200";
@@ -146,7 +146,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                                 incP.CardCode = invoice.CardCode;
                                 incP.DocDate = DateTime.Now;
                                 incP.DocCurrency = invoice.DocCurrency;
-                                incP.DocType = SboPaymentDocType.it_PaymentDocAccount;
+                                incP.DocType = SboPaymentDocType.it_PaymentDocCustomer;
 
                                 // Payment term 10 books the full total to account 402000.
                                 incP.TransferAccount = "402000";
