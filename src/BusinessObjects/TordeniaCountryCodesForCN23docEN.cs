@@ -5,7 +5,7 @@ using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
 {
-    #region SBO！@TORDENIA_EN_CN23
+    #region SBO - @TORDENIA_EN_CN23
     /// <summary>
     /// Master data user table for CN23 country codes, also registered as a user-defined object with
     /// a default form.

@@ -5,7 +5,7 @@ using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
 {
-    #region SBO！@TORDENIA_ENNA_SBSR
+    #region SBO - @TORDENIA_ENNA_SBSR
     /// <summary>
     /// Master data user table holding shipping barcode serial ranges, registered as a user-defined
     /// object with a default form.

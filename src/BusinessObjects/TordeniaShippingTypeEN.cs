@@ -9,7 +9,7 @@ using Fensanix.Sbo.Garratec.Data.BusinessObjects;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
 {
-    #region SAP！ShippingTypes
+    #region SAP - ShippingTypes
     /// <summary>
     /// Shipping type that adds the U_TORDENIA_EN_LABL label type user field.
     /// </summary>

@@ -3,7 +3,7 @@ using Fensanix.Sbo.Garratec.Data.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables
 {
-    #region SAP！OCRD
+    #region SAP - OCRD
     /// <summary>
     /// Extends the business partner (OCRD) column set with one existing user field.
     /// </summary>

@@ -3,7 +3,7 @@ using Fensanix.Sbo.Garratec.Data.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables
 {
-    #region SAP！OINV
+    #region SAP - OINV
     /// <summary>
     /// Extends the sales invoice (OINV) columns with the shipping barcode field and the insurance
     /// field.

@@ -4,7 +4,7 @@ using Fensanix.Foundation.Data.Sbo.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables
 {
-    #region SBO！@TORDENIA_ENNA_SBSR
+    #region SBO - @TORDENIA_ENNA_SBSR
     /// <summary>
     /// Column descriptions follow the standard master data user table columns.
     /// </summary>

@@ -4,7 +4,7 @@ using Fensanix.Foundation.Data.Sbo.Attributes;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables
 {
-    #region SAP！ShippingTypes
+    #region SAP - ShippingTypes
     /// <summary>
     /// Adds the label type user field to shipping types.
     /// </summary>
