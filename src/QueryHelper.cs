@@ -221,7 +221,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
                     letter.parcel.weight = (float)Convert.ToDecimal(rs[2]);
                     // Weight is flagged as present only when positive, so invoices without item
                     // weights send no weight.
-                    letter.parcel.weightSpecified = (letter.parcel.weight > 0) ? true : false;
+                    letter.parcel.weightSpecified = letter.parcel.weight > 0;
 
                     letter.addressee = new generateLabelGenerateLabelRequestLetterAddressee();
                     letter.addressee.address = new generateLabelGenerateLabelRequestLetterAddresseeAddress();
@@ -237,7 +237,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
                     // Removes a country prefix such as "FR-" from the zip. The later Substring
                     // calls need at least 3 characters for FR zips starting with 97 or 98, and 2
                     // otherwise.
-                    letter.addressee.address.zipCode = (rs.GetTypedValue<string>(6)).Replace(letter.addressee.address.countryCode + "-", string.Empty).Trim();
+                    letter.addressee.address.zipCode = rs.GetTypedValue<string>(6).Replace(letter.addressee.address.countryCode + "-", string.Empty).Trim();
                     letter.addressee.address.phoneNumber = rs.GetTypedValue<string>(10);
                     letter.addressee.address.mobileNumber = rs.GetTypedValue<string>(11);
                     letter.addressee.address.email = rs.GetTypedValue<string>(12);
@@ -292,7 +292,6 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
                             }
                         }
 
-                        generateLabelGenerateLabelRequestLetterCustomsDeclarationsContentsCategory category = new generateLabelGenerateLabelRequestLetterCustomsDeclarationsContentsCategory();
                         letter.customsDeclarations.contents.category = new generateLabelGenerateLabelRequestLetterCustomsDeclarationsContentsCategory();
                         // Category 5 applies by default; a free invoice uses category 1 instead.
                         letter.customsDeclarations.contents.category.value = 5;

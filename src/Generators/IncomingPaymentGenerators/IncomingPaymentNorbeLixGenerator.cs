@@ -31,7 +31,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
 
         public IncomingPaymentNorbeLixGenerator(SboConnection connection)
         {
-            Connection = (TordeniaDbConnection)connection;
+            Connection = connection;
         }
 
         #endregion
@@ -45,7 +45,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
         public int? AddIncomingPayment(TordeniaDictionary<string, TordeniaParameterValue> parameters, int baseEntry, int? baseLine, string baseType)
         {
             int? result = null;
-            if (baseType != ((int)Foundation.Data.Sbo.BusinessObjects.SboInvoiceType.it_Invoice).ToString())
+            if (baseType != ((int)SboInvoiceType.it_Invoice).ToString())
             {
                 s_log.InfoFormat("The baseType '{0}' is not supported. No payment will be added.", baseType);
                 return null;
@@ -55,7 +55,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
             {
                 var incomingPaymentProvider = new TordeniaIncomingPaymentProvider(SboConnection);
 
-                using (var invoice = new TordeniaSalesInvoiceProvider((TordeniaDbConnection)SboConnection).GetBO(baseEntry))
+                using (var invoice = new TordeniaSalesInvoiceProvider(SboConnection).GetBO(baseEntry))
                 {
                     if (invoice != null)
                     {
