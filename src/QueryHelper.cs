@@ -12,6 +12,7 @@ using Fensanix.Foundation.Data.Sbo.Utilities;
 using Fensanix.Foundation.Diagnostics;
 using Fensanix.Sbo.Garratec.Data.BusinessObjects;
 using Fensanix.Sbo.Garratec.Data.Providers;
+using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables;
 using Fensanix.Foundation.Data.SqlClient;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix
@@ -128,8 +129,8 @@ namespace Fensanix.Sbo.Garratec.NorbeLix
 
             //CN23COUNTRIES
             string query23 =
-                "SELECT " + SqlCommandHelper.EscapeColumnName("Code") + " " +
-                "FROM " + SqlCommandHelper.EscapeTableName("@TORDENIA_EN_CN23");
+                "SELECT " + SqlCommandHelper.EscapeColumnName(TordeniaCountryCodesForCN23docENTable.Columns.Code.NAME) + " " +
+                "FROM " + SqlCommandHelper.EscapeTableName(TordeniaCountryCodesForCN23docENTable.NAME);
 
             //FACTURE
             string query = @"SELECT

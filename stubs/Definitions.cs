@@ -110,14 +110,12 @@ namespace Fensanix.Foundation.Data.Sbo.BusinessObjects.Definitions
     public enum SboFieldType
     {
         Alpha = 'A',
-        Numeric = 'N',
-        db_Alpha = Alpha
+        Numeric = 'N'
     }
 
     public enum SboFieldSubType
     {
-        None,
-        st_None = None
+        None
     }
 
     public enum SboUserTableType

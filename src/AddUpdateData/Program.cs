@@ -10,6 +10,8 @@ using Fensanix.Sbo.Garratec.Data;
 using Fensanix.Sbo.Garratec.Data.BusinessObjects;
 using Fensanix.Sbo.Garratec.Data.Providers;
 using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects;
+using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions;
+using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables;
 using Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators;
 namespace AddUpdateData
 {
@@ -56,24 +58,24 @@ namespace AddUpdateData
                     // The last argument drops the first three characters of the code. For example,
                     // "EN/BP-FP".Substring(3) gives "BP-FP". Every code here starts with "EN/", so
                     // the suffix is always five characters.
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/BP-FP", "EN - BPost file location", "PACKTCPS", "CONVSTR",
-                            "C:\\Fensanix\\Labels\\Labelfile.txt", "EN/BP-FP".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/BP-PR", "EN - BPost printer", "PACKTCPS", "CONVSTR",
-                            "PDFCreator", "EN/BP-PR".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/DPDOD", "EN - DPD output directory", "PACKTCPS", "CONVSTR",
-                            "C:\\Fensanix\\Interface\\Out\\DPD", "EN/DPDOD".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/LP-OD", "EN - La Poste output directory", "PACKTCPS", "CONVSTR",
-                            "C:\\Fensanix\\Interface\\Out\\LaPoste", "EN/LP-OD".Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.BPOST_FILE_PATH, "EN - BPost file location", "PACKTCPS", "CONVSTR",
+                            "C:\\Fensanix\\Labels\\Labelfile.txt", TordeniaExtensionParameterCodesEN.BPOST_FILE_PATH.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.BPOST_PRINTER, "EN - BPost printer", "PACKTCPS", "CONVSTR",
+                            "PDFCreator", TordeniaExtensionParameterCodesEN.BPOST_PRINTER.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.DPD_OUT_DIR, "EN - DPD output directory", "PACKTCPS", "CONVSTR",
+                            "C:\\Fensanix\\Interface\\Out\\DPD", TordeniaExtensionParameterCodesEN.DPD_OUT_DIR.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.LAPOSTE_OUT_DIR, "EN - La Poste output directory", "PACKTCPS", "CONVSTR",
+                            "C:\\Fensanix\\Interface\\Out\\LaPoste", TordeniaExtensionParameterCodesEN.LAPOSTE_OUT_DIR.Substring(3));
                     // The username and password parameters get an empty default, so they must be
                     // filled in after setup.
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/LP-UN", "EN - La Poste webservice username", "PACKTCPS", "CONVSTR",
-                            "", "EN/LP-UN".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/LP-PW", "EN - La Poste webservice userpassword", "PACKTCPS", "CONVSTR",
-                            "", "EN/LP-PW".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/LPLPR", "EN - La Poste printer name for label", "PACKTCPS", "CONVSTR",
-                            "PDFCreator", "EN/LPLPR".Substring(3));
-                    clientParameterProvider.AddUpdateExtensionParameter("EN/LPDPR", "EN - La Poste printer name for CN23 document", "PACKTCPS", "CONVSTR",
-                            "PDFCreator", "EN/LPDPR".Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.LAPOSTE_WEBSERVICE_USER, "EN - La Poste webservice username", "PACKTCPS", "CONVSTR",
+                            "", TordeniaExtensionParameterCodesEN.LAPOSTE_WEBSERVICE_USER.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.LAPOSTE_WEBSERVICE_PASSWORD, "EN - La Poste webservice userpassword", "PACKTCPS", "CONVSTR",
+                            "", TordeniaExtensionParameterCodesEN.LAPOSTE_WEBSERVICE_PASSWORD.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.LAPOSTE_LABEL_PRINTER, "EN - La Poste printer name for label", "PACKTCPS", "CONVSTR",
+                            "PDFCreator", TordeniaExtensionParameterCodesEN.LAPOSTE_LABEL_PRINTER.Substring(3));
+                    clientParameterProvider.AddUpdateExtensionParameter(TordeniaExtensionParameterCodesEN.LAPOSTE_DOCUMENT_PRINTER, "EN - La Poste printer name for CN23 document", "PACKTCPS", "CONVSTR",
+                            "PDFCreator", TordeniaExtensionParameterCodesEN.LAPOSTE_DOCUMENT_PRINTER.Substring(3));
                 }
 
                 scope.Complete();
@@ -89,7 +91,9 @@ namespace AddUpdateData
                     // Adds a 20-character alphanumeric field to the OINV table. Complete is called
                     // inside the connection's using block, so the scope completes before the
                     // connection is disposed.
-                    provider.AddUpdateUserfield("OINV", new SboColumnDefinitionAttribute("U_TORDENIA_ENNA_SBCD", "Tordenia shipping barcode", SboFieldType.db_Alpha, 20, SboFieldSubType.st_None));
+                    provider.AddUpdateUserfield("OINV", new SboColumnDefinitionAttribute(TordeniaSalesInvoiceENTable.Columns.ShippingBarcode.NAME,
+                        TordeniaSalesInvoiceENTable.Columns.ShippingBarcode.DESCR, TordeniaSalesInvoiceENTable.Columns.ShippingBarcode.TYPE,
+                        TordeniaSalesInvoiceENTable.Columns.ShippingBarcode.SIZE, TordeniaSalesInvoiceENTable.Columns.ShippingBarcode.SUB_TYPE));
                     scope.Complete();
                 }
             }
@@ -159,7 +163,7 @@ namespace AddUpdateData
                 {
                     conn.Open();
                     IncomingPaymentNorbeLixGenerator invoiceGen = new IncomingPaymentNorbeLixGenerator(conn);
-                    invoiceGen.AddIncomingPayment(null, docEntryInvoice, null, "13");
+                    invoiceGen.AddIncomingPayment(null, docEntryInvoice, null, ((int)SboInvoiceType.it_Invoice).ToString());
                 }
 
                 scope.Complete();

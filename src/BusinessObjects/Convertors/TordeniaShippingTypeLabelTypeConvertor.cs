@@ -1,6 +1,7 @@
 using Fensanix.Foundation.Data.Sbo;
 using Fensanix.Foundation.Data.Sbo.Attributes;
 using SAPbobsCOM;
+using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions;
 using static Fensanix.Foundation.Validate;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Convertors
@@ -10,9 +11,9 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Convertors
     /// The column values allowed in the field are D, B and L, shown as DPD, BPost and La Poste.
     /// </summary>
     [
-        SboColumnValue("D", "DPD"),
-        SboColumnValue("B", "BPost"),
-        SboColumnValue("L", "La Poste"),
+        SboColumnValue(TordeniaShippingTypeLabelTypeColumnValues.DPD.VALUE, TordeniaShippingTypeLabelTypeColumnValues.DPD.DESCR),
+        SboColumnValue(TordeniaShippingTypeLabelTypeColumnValues.BPost.VALUE, TordeniaShippingTypeLabelTypeColumnValues.BPost.DESCR),
+        SboColumnValue(TordeniaShippingTypeLabelTypeColumnValues.LaPoste.VALUE, TordeniaShippingTypeLabelTypeColumnValues.LaPoste.DESCR),
     ]
     public class TordeniaShippingTypeLabelTypeConvertor : ISboBOPropertyColumnConvertor
     {
@@ -28,9 +29,9 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Convertors
             // The comparison is case-sensitive, so "d" maps to LaPoste.
             switch (columnValue as string)
             {
-                case "D":
+                case TordeniaShippingTypeLabelTypeColumnValues.DPD.VALUE:
                     return TordeniaShippingTypeLabelType.DPD;
-                case "B":
+                case TordeniaShippingTypeLabelTypeColumnValues.BPost.VALUE:
                     return TordeniaShippingTypeLabelType.BPost;
                 default:
                     return TordeniaShippingTypeLabelType.LaPoste;
@@ -49,11 +50,11 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Convertors
             switch ((TordeniaShippingTypeLabelType)propertyValue)
             {
                 case TordeniaShippingTypeLabelType.DPD:
-                    return "D";
+                    return TordeniaShippingTypeLabelTypeColumnValues.DPD.VALUE;
                 case TordeniaShippingTypeLabelType.BPost:
-                    return "B";
+                    return TordeniaShippingTypeLabelTypeColumnValues.BPost.VALUE;
                 default:
-                    return "L";
+                    return TordeniaShippingTypeLabelTypeColumnValues.LaPoste.VALUE;
             }
         }
     }

@@ -6,6 +6,7 @@ using Fensanix.Foundation.Data.Sbo.BusinessObjects;
 using Fensanix.Sbo.Garratec.Data.Generators.IncomingPaymentGenerators;
 using Fensanix.Foundation.Data.Sbo.Providers;
 using Fensanix.Sbo.Garratec.Data.Providers;
+using Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects.Definitions.Tables;
 
 namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
 {
@@ -59,8 +60,8 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                 {
                     if (invoice != null)
                     {
-                        var U_Cheque = Convert.ToString(invoice["U_Cheque"]);
-                        var U_Visacard = Convert.ToString(invoice["U_Visacard"]);
+                        var U_Cheque = Convert.ToString(invoice[TordeniaDocumentENTable.Cheque.NAME]);
+                        var U_Visacard = Convert.ToString(invoice[TordeniaDocumentENTable.Visacard.NAME]);
                         var PaymentGroupCode = invoice.PaymentGroupCode;
                         if (!string.IsNullOrEmpty(U_Cheque))
                         {
@@ -78,7 +79,7 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.Generators.IncomingPaymentGenerators
                                 invP.InvoiceType = SboInvoiceType.it_Invoice;
 
                                 SboPaymentCheck chcP = incomingPaymentProvider.GetNewAddedCheckLine(incP);
-                                chcP.BankCode = Convert.ToString(invoice["U_Bankcode"]);
+                                chcP.BankCode = Convert.ToString(invoice[TordeniaDocumentENTable.Bankcode.NAME]);
                                 // U_Cheque must be a whole number because it doubles as the cheque
                                 // number; other text throws and leaves the scope uncompleted, so
                                 // everything rolls back.
