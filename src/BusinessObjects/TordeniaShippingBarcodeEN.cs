@@ -69,12 +69,12 @@ namespace Fensanix.Sbo.Garratec.NorbeLix.BusinessObjects
         ]
         public int EndRange { get; set; }
         /// <summary>
-        /// Maps to the U_CurrentValue user field. The SIZE and SUB_TYPE come from CurrentValue.
+        /// Maps to the U_CurrentValue user field, an 8-digit numeric column.
         /// </summary>
         [
             SboColumnDefinition(TordeniaShippingBarcodeENTable.Columns.CurrentValue.NAME,
                                 TordeniaShippingBarcodeENTable.Columns.CurrentValue.DESCR,
-                                TordeniaShippingBarcodeENTable.Columns.StartRange.TYPE,
+                                TordeniaShippingBarcodeENTable.Columns.CurrentValue.TYPE,
                                 TordeniaShippingBarcodeENTable.Columns.CurrentValue.SIZE,
                                 TordeniaShippingBarcodeENTable.Columns.CurrentValue.SUB_TYPE,
                                 IsUserField = true),
